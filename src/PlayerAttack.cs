@@ -24,7 +24,7 @@ public class PlayerAttack : MonoBehaviour
     void Update()
     {
         // Clicks are ignored for the whole building phase.
-        if (GameManager.Instance.Phase == GamePhases.Building)
+        if (GameManager.Instance.Phase == Phase.BuildingPhase)
             return;
 
         if (Input.GetKeyDown(KeyCode.Mouse0) && canAttack)
