@@ -43,17 +43,16 @@ public class PlayerHealth : MonoBehaviour
 
     public void ResetHealth()
     {
-        // Does not refresh the life bar, which hides by day and updates on the next hit or
-        // recover.
         _actualHealth = _health;
+        lifeBar.UpdateHealthBar(_actualHealth, _health);
     }
 
     /// <summary>
-    /// Raises the maximum health, not the current value.
+    /// Restores current health by value; the maximum stays.
     /// </summary>
     public void Recover(int value)
     {
-        _health += value;
+        _actualHealth += value;
         lifeBar.UpdateHealthBar(_actualHealth, _health);
     }
 }
