@@ -18,7 +18,7 @@ public class PlayerTests
         Assert.Equal(180, player.eulerAngles.y);
 
         Assert.Contains("sound Jump", Printed("axis 0", "hold Jump", "wait 5", "release Jump"));
-        Assert.True(player.position.y > -2 && animator.GetBool("isJumping"));
+        Assert.True(player.position.y > -2 && animator.GetBool("isJumping") && animator.GetFloat("YVelocity") > 0);
         Do("wait 40");
         Assert.Equal(-6.2f, Player.GetComponent<Rigidbody2D>().velocity.y, 1);
         Do("wait 60");

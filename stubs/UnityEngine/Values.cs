@@ -45,7 +45,6 @@ namespace UnityEngine
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.x - b.x, a.y - b.y, a.z - b.z);
         public static Vector3 operator *(Vector3 v, float f) => new Vector3(v.x * f, v.y * f, v.z * f);
-        public static Vector3 operator *(float f, Vector3 v) => v * f;
         public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 
         /// <summary>
