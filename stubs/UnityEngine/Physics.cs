@@ -86,15 +86,14 @@ namespace UnityEngine
         internal static void Step()
         {
             BoxCollider2D[] boxes = Object.FindObjectsOfType<BoxCollider2D>();
+            BoxCollider2D[] walls = boxes.Where(w => !w.isTrigger && w.GetComponent<Rigidbody2D>() == null).ToArray();
             foreach (Rigidbody2D body in Object.FindObjectsOfType<Rigidbody2D>())
             {
                 body.velocity += Vector2.down * (9.81f * body.gravityScale * Time.deltaTime);
                 body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
                 BoxCollider2D box = body.GetComponent<BoxCollider2D>();
-                foreach (BoxCollider2D wall in boxes.Where(w => box != null && !box.isTrigger && !w.isTrigger && w.GetComponent<Rigidbody2D>() == null))
-                {
-                    PushOut(body, box, wall);
-                }
+                if (box == null || box.isTrigger) continue;
+                foreach (BoxCollider2D wall in walls) PushOut(body, box, wall);
             }
             var touching = new HashSet<(BoxCollider2D, BoxCollider2D)>();
             for (int i = 0; i < boxes.Length; i++)
