@@ -19,10 +19,14 @@ public abstract class Enemy : MonoBehaviour
     
     /// <summary>
     /// Knockback is applied before the death check, so a killing hit still pushes the enemy before
-    /// it is destroyed.
+    /// it is destroyed. A dead enemy takes no more hits, so it dies only once.
     /// </summary>
     public void TakeHit(int damage, Vector2 direction)
     {
+        if (_actualHealth <= 0)
+        {
+            return;
+        }
         _actualHealth -= damage;
         TakeKnockback(direction);
         if (_actualHealth <= 0)

@@ -18,9 +18,9 @@ public class JumpingState : PlayerState
     {
         ctx.HandleMovement();
         ctx.Animator.SetFloat("YVelocity", ctx.Rigidbody.velocity.y);
-        // The 1.5-unit ray starts at the transform, so it can already hit ground in the first step
-        // after the jump.
-        if (Physics2D.Raycast(ctx.transform.position, Vector2.down, 1.5f, ctx.GroundLayer))
+        // The 1.5-unit ray starts at the transform and still hits ground just after the jump, so
+        // ground counts only once the body no longer rises.
+        if (ctx.Rigidbody.velocity.y <= 0 && Physics2D.Raycast(ctx.transform.position, Vector2.down, 1.5f, ctx.GroundLayer))
         {
             ctx.SwitchState(ctx.GroundedState);
         }

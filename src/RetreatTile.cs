@@ -31,12 +31,12 @@ public class RetreatTile : MonoBehaviour
 
     private void Retreat()
     {
-        // The refund follows the currently selected prefab, not this tile's own type.
-        if (PlatformCreator.Instance.ActualPrefab == PlatformCreator.Instance.BlackTilePrefab)
+        // The refund goes to this tile's own type.
+        if (GetComponent<Tile>().TileType == TileType.BlackTile)
         {
             PlatformCreator.Instance.blackTiles++;
         }
-        else if (PlatformCreator.Instance.ActualPrefab == PlatformCreator.Instance.WhiteTilePrefab)
+        else if (GetComponent<Tile>().TileType == TileType.WhiteTile)
         {
             PlatformCreator.Instance.whiteTiles++;
         }

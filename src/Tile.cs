@@ -7,6 +7,7 @@ public class Tile : MonoBehaviour
 {
     private bool canRecover;
     [SerializeField] private TileType tileType;
+    public TileType TileType => tileType;
     [SerializeField] private int recoverAmount;
     private PlayerHealth playerHealth;
     [SerializeField] private AudioClip destroyBlockSFX;

@@ -43,9 +43,8 @@ public class UIManagement : MonoBehaviour
         PlatformCreator.Instance.SwitchTilePrefab(TileType.WhiteTile);
         PlatformCreator.Instance.whiteTiles--;
         UpdateUI();
-        // Toggles rather than sets, so choosing a type while already in building mode turns the
-        // mode off.
-        EventManager.buildingModeSwitched?.Invoke();
+        // Only enters building mode, so choosing a type while already in it keeps the mode on.
+        GameManager.Instance.SwitchToBuildingMode();
 
     }
     public void SwitchToBlackTile()
@@ -57,7 +56,7 @@ public class UIManagement : MonoBehaviour
         PlatformCreator.Instance.SwitchTilePrefab(TileType.BlackTile);
         PlatformCreator.Instance.blackTiles--;
         UpdateUI();
-        EventManager.buildingModeSwitched?.Invoke();
+        GameManager.Instance.SwitchToBuildingMode();
     }
 
     public void UpdateUI()

@@ -42,12 +42,13 @@ public class DayTests
     }
 
     [Fact]
-    public void AnEmptyStockRefusesAndTheModeButtonOnlyEnters()
+    public void APickOrTheModeButtonOnlyEntersAndAnEmptyStockRefuses()
     {
         Start("MainGame", "wait 1");
-        Do("click UIManagement.SwitchToBlackTile", "click UIManagement.SwitchToBlackTile", "click UIManagement.SwitchToBlackTile");
+        Do("click UIManagement.SwitchToWhiteTile", "click UIManagement.SwitchToBlackTile");
         Assert.True(Game.IsBuildingMode);
-        Do("click UIManagement.SwitchToBlackTile");
+        Assert.Same(Creator.BlackTilePrefab, Creator.ActualPrefab);
+        Do("click UIManagement.SwitchToBlackTile", "click UIManagement.SwitchToBlackTile", "click UIManagement.SwitchToBlackTile");
         Assert.Equal((0, "0"), (Creator.blackTiles, Counter("BlackTileText")));
         Assert.True(Game.IsBuildingMode);
 
@@ -78,13 +79,13 @@ public class DayTests
     }
 
     [Fact]
-    public void ARightClickTakesBackTheHighlightedTileAndRefundsIt()
+    public void ARightClickTakesBackTheHighlightedTileAndRefundsItsType()
     {
-        Start("MainGame", "wait 1", "click UIManagement.SwitchToWhiteTile", "mouse 580 180", "key Mouse0", "wait 2");
+        Start("MainGame", "wait 1", "click UIManagement.SwitchToBlackTile", "mouse 580 180", "key Mouse0", "wait 2");
         Assert.Equal(Get<Color>(All<RetreatTile>()[0], "_highlightColor"), All<SpriteRenderer>()[0].color);
-        Do("key Mouse1", "wait 1");
+        Do("click UIManagement.SwitchToWhiteTile", "key Mouse1", "wait 1");
         Assert.Empty(All<Tile>());
-        Assert.Equal((3, "3"), (Creator.whiteTiles, Counter("WhiteTileText")));
+        Assert.Equal((3, "3", 2), (Creator.blackTiles, Counter("BlackTileText"), Creator.whiteTiles));
     }
 
     [Fact]

@@ -63,6 +63,13 @@ public class NightTests
         Do("click UIManagement.StartNight", "wait 1");
         Assert.Equal(2, All<FollowPlayer>().Length);
         Assert.Equal(1f, Bar);
+
+        // Two killing hits in one frame: the enemy dies once, and the other keeps the night going.
+        FollowPlayer first = Enemy;
+        first.TakeHit(2, Vector2.down);
+        first.TakeHit(2, Vector2.down);
+        Do("wait 1");
+        Assert.Equal(Phase.CombatPhase, Game.Phase);
     }
 
     [Fact]

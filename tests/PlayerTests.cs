@@ -50,9 +50,12 @@ public class PlayerTests
         Assert.Equal(5f, controller.Rigidbody.velocity.x, 3);
         Assert.True(controller.Animator.GetBool("isRunning"));
 
-        Do("hold Jump", "wait 1", "release Jump");
+        Do("axis 0", "hold Jump", "wait 1", "release Jump");
         Assert.True(controller.Animator.GetBool("isJumping") && controller.Rigidbody.velocity.y > 9);
         Do("wait 1");
+        Assert.True(controller.Animator.GetBool("isJumping"));
+        Do("wait 100");
         Assert.False(controller.Animator.GetBool("isJumping"));
+        Assert.Equal(0f, controller.transform.position.y, 3);
     }
 }
