@@ -25,20 +25,16 @@ public class PauseGame : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Text botoResume = ResumeGameButton;
-        Text botoSortir = ExitGameButton;
-
-
         // Colours are reapplied every frame, so changing Dia takes effect at once.
         if (Dia)
         {
-            botoResume.color = ColorBlack;
-            botoSortir.color = ColorBlack;
+            ResumeGameButton.color = ColorBlack;
+            ExitGameButton.color = ColorBlack;
         }
         else
         {
-            botoResume.color = ColorWhite;
-            botoSortir.color = ColorWhite;
+            ResumeGameButton.color = ColorWhite;
+            ExitGameButton.color = ColorWhite;
         }
 
 
