@@ -6,8 +6,8 @@ public class LifeBarscriptController : MonoBehaviour
 
     public void UpdateHealthBar(int actuaHealth, int maxHealth)
     {
-        // The float casts avoid integer division; 30 of 120 fills 0.25.
-        float percentatge = (float)actuaHealth / (float)maxHealth;
+        // The float cast avoids integer division; 30 of 120 fills 0.25.
+        float percentatge = (float)actuaHealth / maxHealth;
         HealthBar.fillAmount = percentatge;
     }
 
