@@ -32,11 +32,12 @@ public class RetreatTile : MonoBehaviour
     private void Retreat()
     {
         // The refund goes to this tile's own type.
-        if (GetComponent<Tile>().TileType == TileType.BlackTile)
+        TileType tileType = GetComponent<Tile>().TileType;
+        if (tileType == TileType.BlackTile)
         {
             PlatformCreator.Instance.blackTiles++;
         }
-        else if (GetComponent<Tile>().TileType == TileType.WhiteTile)
+        else if (tileType == TileType.WhiteTile)
         {
             PlatformCreator.Instance.whiteTiles++;
         }
